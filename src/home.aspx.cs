@@ -57,7 +57,7 @@ public class home : System.Web.UI.Page
             dcategoria.DataBind();
 
             //NEGOZI
-            DataTable negozi = ((DataTable)Session["negozi_abilitati"]);
+            DataTable negozi = ((DataTable)Session["negozi_abilitati"]).Copy();
 
             if (negozi.Rows.Count>1)
             {
@@ -167,6 +167,8 @@ public class home : System.Web.UI.Page
         }
         cls_gruppo_sottogruppo_marche cc = new cls_gruppo_sottogruppo_marche("localhost:" + master, ((DataTable)Session["negozi_totali"]), ((DataTable)Session["negozi_totali"]));
         DataTable dtSottogruppi = cc.sottoGruppi(dcategoria.SelectedItem.Value.ToString());
+        DataRow Riga = dtSottogruppi.NewRow();
+        dtSottogruppi.Rows.InsertAt(Riga, 0);
         dsottogruppo.DataSource = dtSottogruppi;
         dsottogruppo.DataBind();
     }

@@ -87,7 +87,7 @@ public class ricerca_magazzino : System.Web.UI.Page
                 }
                 rdettagli.DataSource = dtListe;
                 rdettagli.DataBind();
-                int righe = dtListe.Rows.Count - 1;
+                int righe = dtListe.Rows.Count;
                 lricerca.Text = lricerca.Text + " <b>. Risultati ricerca: </b>" + righe.ToString();
             }
         }

@@ -1,0 +1,1 @@
+DesignerPage.aspx
