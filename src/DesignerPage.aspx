@@ -5,8 +5,8 @@
         <asp:Panel ID="panel_configurazione" runat="server">
             <asp:DropDownList ID="elencod" runat="server" DataTextField="nome" DataValueField="id"
                 AutoPostBack="true" OnSelectedIndexChanged="elencod_SelectedIndexChanged" />
-            Dal <asp:TextBox ID="tdatada" runat="server" TextMode="Date" />
-            Al <asp:TextBox ID="tdataa" runat="server" TextMode="Date" />
+            Dal <asp:TextBox ID="tdatada" runat="server" />
+            Al <asp:TextBox ID="tdataa" runat="server" />
             <asp:Button ID="bt_cerca" runat="server" Text="Cerca" OnClick="bt_cerca_Click" />
         </asp:Panel>
     </ajaxToolkit:Accordion>
