@@ -57,7 +57,7 @@ public class home : System.Web.UI.Page
             dcategoria.DataBind();
 
             //NEGOZI
-            DataTable negozi = ((DataTable)Session["negozi_abilitati"]).Copy();
+            DataTable negozi = ((DataTable)Session["negozi_abilitati"]);
 
             if (negozi.Rows.Count>1)
             {
