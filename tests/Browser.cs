@@ -30,7 +30,7 @@ public class Browser
         {
             string Attr(string a) => WebUtility.HtmlDecode(Regex.Match(input.Value, a + "=\"([^\"]*)\"").Groups[1].Value);
             string type = Attr("type");
-            if (type == "hidden" || type == "text" || type == "date" || (type == "checkbox" && input.Value.Contains("checked")))
+            if (type == "hidden" || type == "text" || (type == "checkbox" && input.Value.Contains("checked")))
                 fields[Attr("name")] = type == "checkbox" ? "on" : Attr("value");
         }
         foreach (Match select in Regex.Matches(Html, "<select name=\"([^\"]*)\".*?</select>", RegexOptions.Singleline))
@@ -40,7 +40,7 @@ public class Browser
             if (option.Success) fields[select.Groups[1].Value] = WebUtility.HtmlDecode(option.Groups[1].Value);
         }
         foreach (var (id, value) in set)
-            if (value == null) fields.Remove(Name(id)); else fields[Name(id)] = value;
+            fields[Name(id)] = value;
         if (click != null) fields[Name(click)] = "x";
         if (change != null) fields["__EVENTTARGET"] = Name(change);
         string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
