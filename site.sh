@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Dipendenti_viewer_asp: ./site.sh start | stop | test
 #   start: MariaDB, schema, build, fastcgi-mono-server4 and nginx on 127.0.0.1:$PORT (8080)
-#   test:  start on the tests' own data (tests/data.sql replaces npuntocassa and ws_inglot), run the tests, stop
+#   test:  start on the tests' own data (tests/data.sql replaces the databases it names), run the tests, stop
 set -euo pipefail
 cd "$(dirname "$0")"
 PORT=${PORT:-8080}
