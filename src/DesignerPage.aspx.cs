@@ -27,7 +27,7 @@ namespace Dipendenti_viewer_asp
             else
                 ip_server = "localhost:" + str_porta;
 
-            DB_Utility dbUtilit = new DB_Utility(ip_server + ":" + str_porta, null);
+            DB_Utility dbUtilit = new DB_Utility(ip_server, null);
                 DataTable dt_negozi = dbUtilit.dammi_elenco_negozi_ByRagsoc("", null);
             var idDip = Request.QueryString["idDip"];
             var entry_point = Request.QueryString["entry_point"];
@@ -84,7 +84,7 @@ namespace Dipendenti_viewer_asp
             DashboardConfigurator.PassCredentials = true;
 
 
-            if (idDip==null&& idcentro == null)
+            if (idDip==null&& idcentro.Equals(""))
             {
                 Response.Write("<body><center><p><img src=\"../image/logo.png\" alt=\"SUITE MOBILE\" height=\"180\" width=\"274\"></p><strong>PARAMETRI MANCANTI.</br></strong></center></body>");
                 Response.End();
@@ -134,15 +134,14 @@ namespace Dipendenti_viewer_asp
             {
                 str_porta = "3306";
             }
-            DB_Utility dbUtilit = new DB_Utility(ip_server+":"+str_porta, null);
+            DB_Utility dbUtilit = new DB_Utility(ip_server, null);
             DataTable dt_negozi = dbUtilit.dammi_elenco_negozi_ByRagsoc("", null);
             var idDip = Request.QueryString["idDip"];
             var entry_point = Request.QueryString["entry_point"];
             var idcentro = Request.QueryString["idcentro"];
-            DateTime data = Convert.ToDateTime(tdatada.Text);
-            String da = data.ToString("yyyyMMdd");
-            data = Convert.ToDateTime(tdataa.Text);
-            String a= data.ToString("yyyyMMdd");
+            DateTime data;
+            String da = DateTime.TryParse(tdatada.Text, out data) ? data.ToString("yyyyMMdd") : "";
+            String a= DateTime.TryParse(tdataa.Text, out data) ? data.ToString("yyyyMMdd") : "";
             var mydash = new Dashboard_dll.Dashboard("localhost:" + str_porta, "npuntocassa", idDip, dt_negozi);
             XDocument myDash = mydash.dammi_documento_xml(entry_point,da, a, idDip,idcentro);
             Session["obj_document"] = myDash;

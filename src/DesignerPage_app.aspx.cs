@@ -132,10 +132,9 @@ namespace Dipendenti_viewer_asp
             var idDip = Request.QueryString["idDip"];
             var entry_point = Request.QueryString["entry_point"];
             var idcentro = Request.QueryString["idcentro"];
-            DateTime data = Convert.ToDateTime(tdatada.Text);
-            String da = data.ToString("yyyyMMdd");
-            data = Convert.ToDateTime(tdataa.Text);
-            String a = data.ToString("yyyyMMdd");
+            DateTime data;
+            String da = DateTime.TryParse(tdatada.Text, out data) ? data.ToString("yyyyMMdd") : "";
+            String a = DateTime.TryParse(tdataa.Text, out data) ? data.ToString("yyyyMMdd") : "";
             var mydash = new Dashboard_dll.Dashboard(ip_server, "npuntocassa", idDip, dt_negozi);
             XDocument myDash = mydash.dammi_documento_xml(entry_point, da, a, idDip, idcentro);
             Session["obj_document"] = myDash;

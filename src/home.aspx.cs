@@ -57,7 +57,7 @@ public class home : System.Web.UI.Page
             dcategoria.DataBind();
 
             //NEGOZI
-            DataTable negozi = ((DataTable)Session["negozi_abilitati"]);
+            DataTable negozi = ((DataTable)Session["negozi_abilitati"]).Copy();
 
             if (negozi.Rows.Count>1)
             {
@@ -80,7 +80,7 @@ public class home : System.Web.UI.Page
     public static List<string> GetEan(string prefixText, int count)
     { 
         System.Data.DataTable dtArt = (System.Data.DataTable)HttpContext.Current.Session["articoli"];
-        string filtro = prefixText == null ? null : prefixText.Replace("'", "''");
+        string filtro = prefixText == null ? null : System.Text.RegularExpressions.Regex.Replace(prefixText.Replace("'", "''"), @"[\[\]*%]", "[$0]");
         System.Data.DataRow[] dtArticoli =dtArt.Select("codice like '%"+ filtro+"%'");
         List<string> codici = new List<string>();
         foreach (DataRow dr in dtArticoli)
@@ -94,7 +94,7 @@ public class home : System.Web.UI.Page
     public static List<string> GetDesc(string prefixText, int count)
     {
         System.Data.DataTable dtArt = (System.Data.DataTable)HttpContext.Current.Session["articoli"];
-        string filtro = prefixText == null ? null : prefixText.Replace("'", "''");
+        string filtro = prefixText == null ? null : System.Text.RegularExpressions.Regex.Replace(prefixText.Replace("'", "''"), @"[\[\]*%]", "[$0]");
         System.Data.DataRow[] dtArticoli = dtArt.Select("descrizione like '%" + filtro + "%'");
         List<string> descrizioni = new List<string>();
         foreach (DataRow dr in dtArticoli)
@@ -148,11 +148,11 @@ public class home : System.Web.UI.Page
             }
             string idoperatore = Request.QueryString["idoperatore"];
             string link = "ricerca_magazzino.aspx?idoperatore=" + idoperatore;
-            link = link + "&pdv="+pdv.Text;
-            link = link + "&codice="+codice_ean.Text;
-            link = link + "&desc=" + descrizione.Text;
-            link = link + "&gruppo="+ gruppo;
-            link = link + "&sottogruppo="+ sottogruppo;
+            link = link + "&pdv="+HttpUtility.UrlEncode(pdv.Text);
+            link = link + "&codice="+HttpUtility.UrlEncode(codice_ean.Text);
+            link = link + "&desc=" + HttpUtility.UrlEncode(descrizione.Text);
+            link = link + "&gruppo="+ HttpUtility.UrlEncode(gruppo);
+            link = link + "&sottogruppo="+ HttpUtility.UrlEncode(sottogruppo);
             link = link + "&disponibili=" + solo_disponibili;
             Response.Redirect(link);
         }

@@ -339,7 +339,7 @@ public class ricerca_magazzino : System.Web.UI.Page
         string desc = Request.QueryString["desc"];
         string gruppo = Request.QueryString["gruppo"];
         string sottogruppo = Request.QueryString["sottogruppo"];
-        bool solo_disponibili = false;
+        bool solo_disponibili = "1".Equals(Request.QueryString["disponibili"]);
         DataTable appoggio = new DataTable();
         appoggio = carica_prodotti_pdv_tutti(codice,desc,gruppo,sottogruppo);
         DataTable dtListe = appoggio.Clone();

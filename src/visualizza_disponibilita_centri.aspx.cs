@@ -26,6 +26,12 @@ namespace Dipendenti_viewer_asp
 
         protected DataTable dammi_disponibilita_prodotto_pdv_tutti(string codice)
         {
+            string master = Server.MapPath("/").Substring(Server.MapPath("/").Length - 5, 4);
+
+            if (!master.Contains("33"))
+            {
+                master = "3306";
+            }
             DataTable dt_prod = new DataTable();
             dt_prod.Columns.Add("PDV");
             dt_prod.Columns.Add("QTA");
@@ -38,7 +44,7 @@ namespace Dipendenti_viewer_asp
                 DataRow newRow = dt_prod.NewRow();
                 daticentri dt_mag = new daticentri((DataTable)Session["negozi_totali"]);
                 dt_mag.caricaMagazzinoBynome(nome_magazzino);
-                magazzino mag = new magazzino("localhost", (DataTable)Session["negozi_totali"],
+                magazzino mag = new magazzino("localhost:" + master, (DataTable)Session["negozi_totali"],
                     (DataTable)Session["negozi_totali"], dt_mag);
                 DataTable dt_temp = mag.dammi_magazzino_articolo(dt_mag.nomedb, codice, "", "", "", "", false, "");
                 int qta = 0;

@@ -34,6 +34,8 @@ public class DashboardTests
         await b.Open("ViewerPage.aspx?entry_point=1&iddip=5&visibile=1");
         await b.Post(click: "bt_cerca", set: [("tdatada", "2026-01-01"), ("tdataa", "2026-01-31")]);
         Assert.Contains("<dt>dal</dt><dd>20260101</dd><dt>al</dt><dd>20260131</dd>", b.Html);
+        await b.Post(click: "bt_cerca", set: [("tdatada", ""), ("tdataa", "")]);
+        Assert.Contains("<dt>dal</dt><dd></dd><dt>al</dt><dd></dd>", b.Html);
     }
 
     [Fact]
@@ -46,6 +48,8 @@ public class DashboardTests
         await b.Post(click: "bt_cerca", set: [("tdatada", "2026-02-01"), ("tdataa", "2026-02-28")]);
         Assert.StartsWith("/ViewerPageApp.aspx?entry_point=3&iddip=5&idcentro=&visibile=1&dal=20260201&al=20260228", b.Url.PathAndQuery);
         Assert.Contains("<dt>dal</dt><dd>20260201</dd><dt>al</dt><dd>20260228", b.Html);
+        await b.Post(click: "bt_cerca", set: [("tdatada", ""), ("tdataa", "")]);
+        Assert.Contains("<dt>dal</dt><dd></dd><dt>al</dt><dd></dd>", b.Html);
         Assert.Contains("PARAMETRI MANCANTI", await b.Open("DesignerPage_app.aspx?entry_point=3"));
     }
 

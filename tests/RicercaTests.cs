@@ -93,6 +93,8 @@ public class RicercaTests
         Assert.Equal("5", b.Rows().Single()[4]);
         await b.Post(click: "tcancella");
         Assert.Equal("/home.aspx?idoperatore=1", b.Url.PathAndQuery);
+        await b.Open("ricerca_magazzino.aspx?idoperatore=1&pdv=&codice=TEL001&desc=&gruppo=&sottogruppo=&disponibili=0");
+        Assert.Equal("5", b.Rows().Single()[4]);
     }
 
     [Fact]
