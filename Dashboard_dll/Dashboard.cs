@@ -8,11 +8,7 @@ namespace Dashboard_dll
     // Le dashboard dei negozi, nella tabella dashboard del database dato.
     public class Dashboard : connessione_db
     {
-        private string database = master;
-
-        public Dashboard() : base("localhost")
-        {
-        }
+        private string database;
 
         public Dashboard(string server, string database, string iddip, DataTable negozi) : base(server)
         {

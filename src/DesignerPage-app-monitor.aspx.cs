@@ -21,14 +21,13 @@ public class DesignerPage_app_monitor : System.Web.UI.Page
         
         string iddip = Request.QueryString["idDip"];
         string entry_point = Request.QueryString["entry_point"];
-        string from = Request.QueryString["dal"] == null ? "" : Request.QueryString["dal"];
-        string until = Request.QueryString["al"] == null ? "" : Request.QueryString["al"];
-        string idcentro = Request.QueryString["idcentro"] == null ? "" : Request.QueryString["idcentro"];
-        Dashboard_dll.Dashboard dash = null;
+        string dal = Request.QueryString["dal"] ?? "";
+        string al = Request.QueryString["al"] ?? "";
+        string idcentro = Request.QueryString["idcentro"] ?? "";
         operatori ope = new operatori(ip_server, centri_totali, centri_totali);
         DataTable d_centri_abil = new DataTable();
-        DataTable dtCentri = ope.carica_tabella_daticentri_abilitati(iddip,false,ref d_centri_abil);
-        dash = new Dashboard("localhost", "npuntocassa", iddip, centri_totali);
+        ope.carica_tabella_daticentri_abilitati(iddip,false,ref d_centri_abil);
+        Dashboard dash = new Dashboard("localhost", "npuntocassa", iddip, centri_totali);
         
         if (!Page.IsPostBack)
         {
@@ -38,11 +37,10 @@ public class DesignerPage_app_monitor : System.Web.UI.Page
                 for (int i = 0; i < table_dash.Rows.Count; i++)
                 {
                     int id = (int)table_dash.Rows[i]["id"];
-                    int prioritarioInt = (int)table_dash.Rows[i]["prioritaria"];
-                    int IsEnabled = (int)table_dash.Rows[i]["abilitata"];
+                    int prioritaria = (int)table_dash.Rows[i]["prioritaria"];
                     if (entry_point == null) entry_point = id.ToString();
 
-                    if (prioritarioInt == 1)
+                    if (prioritaria == 1)
                     {//se non trova la prioritaria prende la prima
 
                         entry_point = table_dash.Rows[i]["id"].ToString();
@@ -79,8 +77,7 @@ public class DesignerPage_app_monitor : System.Web.UI.Page
         {
             if (Session["obj_document"] == null)
             {
-                XDocument obj_document = dash.dammi_documento_xml(entry_point, from, until, iddip, idcentro);
-                Session["obj_document"] = obj_document;
+                Session["obj_document"] = dash.dammi_documento_xml(entry_point, dal, al, iddip, idcentro);
             }
 
             if (Session["obj_document"] == null)
@@ -104,12 +101,6 @@ public class DesignerPage_app_monitor : System.Web.UI.Page
 
     protected void elencod_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string iddip = Request.QueryString["idDip"];
-        string visibile = Request.QueryString["visibile"] == null ? "" : Request.QueryString["visibile"];
-
-        string from = Request.QueryString["dal"] == null ? "" : Request.QueryString["dal"];
-        string until = Request.QueryString["al"] == null ? "" : Request.QueryString["al"];
-        string idcentro = Request.QueryString["idcentro"] == null ? "" : Request.QueryString["idcentro"];
     }
 }
 }

@@ -27,17 +27,15 @@ namespace Dipendenti_viewer_asp
             else
                 ip_server = "localhost:" + str_porta;
 
-            DB_Utility dbUtilit = new DB_Utility(ip_server, null);
-                DataTable dt_negozi = dbUtilit.dammi_elenco_negozi_ByRagsoc("", null);
+            DB_Utility dbUtility = new DB_Utility(ip_server, null);
+                DataTable dt_negozi = dbUtility.dammi_elenco_negozi_ByRagsoc("", null);
             var idDip = Request.QueryString["idDip"];
             var entry_point = Request.QueryString["entry_point"];
             String visibile = Request.QueryString["visibile"] ?? "";
             String dal = Request.QueryString["dal"] ?? "";
             String al = Request.QueryString["al"] ?? "";
             String idcentro = Request.QueryString["idcentro"]??"";
-            Dashboard_dll.Dashboard mydash = null;
-
-            mydash = new Dashboard_dll.Dashboard("localhost:" + str_porta, "npuntocassa",idDip, dt_negozi);
+            Dashboard_dll.Dashboard mydash = new Dashboard_dll.Dashboard("localhost:" + str_porta, "npuntocassa",idDip, dt_negozi);
             if (!Page.IsPostBack)
             {
                 DataTable dt_dash_pdv = mydash.dammi_dashboard_pdv_web();
@@ -50,7 +48,6 @@ namespace Dipendenti_viewer_asp
                     {
                         int id_pdv = (int)dt_dash_pdv.Rows[p]["id"];
                         int prioritaria = (int)dt_dash_pdv.Rows[p]["prioritaria"];
-                        int abilitata = (int)dt_dash_pdv.Rows[p]["abilitata"];
 
 
                         if (entry_point == null)
@@ -104,8 +101,7 @@ namespace Dipendenti_viewer_asp
                     }
                     if (Session["obj_document"] == null)
                     {
-                        XDocument myDash = mydash.dammi_documento_xml(entry_point, dal, al, idDip,idcentro);
-                        Session["obj_document"] = myDash;
+                        Session["obj_document"] = mydash.dammi_documento_xml(entry_point, dal, al, idDip,idcentro);
                     }
                     if (Session["obj_document"] == null)
                     {
@@ -134,8 +130,8 @@ namespace Dipendenti_viewer_asp
             {
                 str_porta = "3306";
             }
-            DB_Utility dbUtilit = new DB_Utility(ip_server, null);
-            DataTable dt_negozi = dbUtilit.dammi_elenco_negozi_ByRagsoc("", null);
+            DB_Utility dbUtility = new DB_Utility(ip_server, null);
+            DataTable dt_negozi = dbUtility.dammi_elenco_negozi_ByRagsoc("", null);
             var idDip = Request.QueryString["idDip"];
             var entry_point = Request.QueryString["entry_point"];
             var idcentro = Request.QueryString["idcentro"];
@@ -143,8 +139,7 @@ namespace Dipendenti_viewer_asp
             String da = DateTime.TryParse(tdatada.Text, out data) ? data.ToString("yyyyMMdd") : "";
             String a= DateTime.TryParse(tdataa.Text, out data) ? data.ToString("yyyyMMdd") : "";
             var mydash = new Dashboard_dll.Dashboard("localhost:" + str_porta, "npuntocassa", idDip, dt_negozi);
-            XDocument myDash = mydash.dammi_documento_xml(entry_point,da, a, idDip,idcentro);
-            Session["obj_document"] = myDash;
+            Session["obj_document"] = mydash.dammi_documento_xml(entry_point,da, a, idDip,idcentro);
             if (Session["obj_document"] == null)
             {
                 Response.Write("<body><center><p><img src=\"../image/logo.png\" alt=\"SUITE MOBILE\" height=\"180\" width=\"274\"></p><strong>ERRORE DURANTE IL CARICAMENTO DELLA DASHBOARD. CONTATTARE L'ASSISTENZA.</br></strong></center></body>");
@@ -162,9 +157,6 @@ namespace Dipendenti_viewer_asp
         {
             var idDip = Request.QueryString["idDip"];
             var entry_point = elencod.SelectedItem.Value;
-            var visibile = Request.QueryString["visibile"] ?? "";
-            String dal = Request.QueryString["dal"] ?? "";
-            String al = Request.QueryString["al"] ?? "";
             String idcentro = Request.QueryString["idcentro"] ?? "";
             Response.Redirect("ViewerPage.aspx?entry_point=" + entry_point + "&iddip=" + idDip+ "&idcentro=" + idcentro + "&visibile=1");
         }

@@ -23,20 +23,18 @@ namespace Dipendenti_viewer_asp
             }
             else
                 ip_server = "localhost:" + str_porta;
-            DB_Utility dbUtilit = new DB_Utility(ip_server, null);
-            DataTable dt_negozi = dbUtilit.dammi_elenco_negozi_ByRagsoc("",null);
+            DB_Utility dbUtility = new DB_Utility(ip_server, null);
+            DataTable dt_negozi = dbUtility.dammi_elenco_negozi_ByRagsoc("",null);
             string idDip = Request.QueryString["idDip"];
             string entry_point = Request.QueryString["entry_point"];
-            String visibile = Request.QueryString["visibile"] ?? "";
             String dal = Request.QueryString["dal"] ?? "";
             String al = Request.QueryString["al"] ?? "";
             String idcentro = Request.QueryString["idcentro"] ?? "";
-            var mydash = new Dashboard_dll.Dashboard();
 
             operatori o = new operatori(ip_server, dt_negozi, dt_negozi);
             DataTable dt_v_user_on_centri = new DataTable();
             o.carica_tabella_daticentri_abilitati(idDip, false, ref dt_v_user_on_centri);
-            mydash = new Dashboard_dll.Dashboard(ip_server, "npuntocassa", idDip, dt_negozi);
+            var mydash = new Dashboard_dll.Dashboard(ip_server, "npuntocassa", idDip, dt_negozi);
             if (!Page.IsPostBack)
             {
                 DataTable dt_dash_pdv = mydash.dammi_dashboard_pdv_app();
@@ -46,7 +44,6 @@ namespace Dipendenti_viewer_asp
                     {
                         int id_pdv = (int)dt_dash_pdv.Rows[p]["id"];
                         int prioritaria = (int)dt_dash_pdv.Rows[p]["prioritaria"];
-                        int abilitata = (int)dt_dash_pdv.Rows[p]["abilitata"];
 
 
                         if (entry_point == null)
@@ -100,8 +97,7 @@ namespace Dipendenti_viewer_asp
 
                     if (Session["obj_document"] == null)
                     {
-                        XDocument myDash = mydash.dammi_documento_xml(entry_point, dal, al, idDip, idcentro);
-                        Session["obj_document"] = myDash;
+                        Session["obj_document"] = mydash.dammi_documento_xml(entry_point, dal, al, idDip, idcentro);
                     }
                     if (Session["obj_document"] == null)
                     {
@@ -127,8 +123,8 @@ namespace Dipendenti_viewer_asp
 
         protected void bt_cerca_Click(object sender, EventArgs e)
         {
-            DB_Utility dbUtilit = new DB_Utility(ip_server, null);
-            DataTable dt_negozi = dbUtilit.dammi_elenco_negozi_ByRagsoc("",null);
+            DB_Utility dbUtility = new DB_Utility(ip_server, null);
+            DataTable dt_negozi = dbUtility.dammi_elenco_negozi_ByRagsoc("",null);
             var idDip = Request.QueryString["idDip"];
             var entry_point = Request.QueryString["entry_point"];
             var idcentro = Request.QueryString["idcentro"];
@@ -136,8 +132,7 @@ namespace Dipendenti_viewer_asp
             String da = DateTime.TryParse(tdatada.Text, out data) ? data.ToString("yyyyMMdd") : "";
             String a = DateTime.TryParse(tdataa.Text, out data) ? data.ToString("yyyyMMdd") : "";
             var mydash = new Dashboard_dll.Dashboard(ip_server, "npuntocassa", idDip, dt_negozi);
-            XDocument myDash = mydash.dammi_documento_xml(entry_point, da, a, idDip, idcentro);
-            Session["obj_document"] = myDash;
+            Session["obj_document"] = mydash.dammi_documento_xml(entry_point, da, a, idDip, idcentro);
             if (Session["obj_document"] == null)
             {
                 Response.Write("<body><center><p><img src=\"../image/logo.png\" alt=\"SUITE MOBILE\" height=\"180\" width=\"274\"></p><strong>ERRORE DURANTE IL CARICAMENTO DELLA DASHBOARD. CONTATTARE L'ASSISTENZA.</br></strong></center></body>");
@@ -152,11 +147,6 @@ namespace Dipendenti_viewer_asp
 
         protected void elencod_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var idDip = Request.QueryString["idDip"];
-            var visibile = Request.QueryString["visibile"] ?? "";
-            String dal = Request.QueryString["dal"] ?? "";
-            String al = Request.QueryString["al"] ?? "";
-            String idcentro = Request.QueryString["idcentro"] ?? "";
         }
     }
 }
