@@ -16,14 +16,13 @@ public class autorizzazione_token : System.Web.UI.Page
         if (!Page.IsPostBack)
         {
 
-            string idoperatore = Request.QueryString["idoperatore"];
             string operatore = "";
             try
             {
                 operatore = Request["operatore"];
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -61,7 +60,7 @@ public class autorizzazione_token : System.Web.UI.Page
             operatore = Request["operatore"];
 
         }
-        catch (Exception ex)
+        catch (Exception)
         {
 
         }

@@ -130,12 +130,12 @@ public class home : System.Web.UI.Page
             if (dcategoria.SelectedIndex > 0)
             {
                 gruppo = dcategoria.SelectedItem.Text;
-                id_gruppo = dcategoria.SelectedItem.Value.ToString(); 
+                id_gruppo = dcategoria.SelectedItem.Value; 
             }
             if (dsottogruppo.SelectedIndex > 0)
             {
                 sottogruppo = dsottogruppo.SelectedItem.Text;
-                id_sottogruppo = dsottogruppo.SelectedItem.Value.ToString();
+                id_sottogruppo = dsottogruppo.SelectedItem.Value;
             }
             string solo_disponibili = "";
             if (chk_disponibili.Checked)
@@ -166,7 +166,7 @@ public class home : System.Web.UI.Page
             master = "3306";
         }
         cls_gruppo_sottogruppo_marche cc = new cls_gruppo_sottogruppo_marche("localhost:" + master, ((DataTable)Session["negozi_totali"]), ((DataTable)Session["negozi_totali"]));
-        DataTable dtSottogruppi = cc.sottoGruppi(dcategoria.SelectedItem.Value.ToString());
+        DataTable dtSottogruppi = cc.sottoGruppi(dcategoria.SelectedItem.Value);
         DataRow Riga = dtSottogruppi.NewRow();
         dtSottogruppi.Rows.InsertAt(Riga, 0);
         dsottogruppo.DataSource = dtSottogruppi;

@@ -87,8 +87,7 @@ public class ricerca_magazzino : System.Web.UI.Page
                 }
                 rdettagli.DataSource = dtListe;
                 rdettagli.DataBind();
-                int righe = dtListe.Rows.Count;
-                lricerca.Text = lricerca.Text + " <b>. Risultati ricerca: </b>" + righe.ToString();
+                lricerca.Text = lricerca.Text + " <b>. Risultati ricerca: </b>" + dtListe.Rows.Count.ToString();
             }
         }
 
@@ -244,11 +243,11 @@ public class ricerca_magazzino : System.Web.UI.Page
         DataTable elencoArt = new DataTable();
         elencoArt.Columns.Add("Codice");
         elencoArt.Columns.Add("Descrizione");
-        DataTable servers = ((DataTable)Session["negozi_abilitati"]);
+        DataTable servers = (DataTable)Session["negozi_abilitati"];
         foreach (DataRow row in servers.Rows)
         {
-            string infoWork = row["nomecentro"].ToString();
-            elencoArt.Columns.Add(infoWork);
+            string nomecentro = row["nomecentro"].ToString();
+            elencoArt.Columns.Add(nomecentro);
 
         }
         daticentri negfilter = null;
@@ -340,8 +339,7 @@ public class ricerca_magazzino : System.Web.UI.Page
         string gruppo = Request.QueryString["gruppo"];
         string sottogruppo = Request.QueryString["sottogruppo"];
         bool solo_disponibili = "1".Equals(Request.QueryString["disponibili"]);
-        DataTable appoggio = new DataTable();
-        appoggio = carica_prodotti_pdv_tutti(codice,desc,gruppo,sottogruppo);
+        DataTable appoggio = carica_prodotti_pdv_tutti(codice,desc,gruppo,sottogruppo);
         DataTable dtListe = appoggio.Clone();
        
         if (solo_disponibili)
@@ -358,8 +356,7 @@ public class ricerca_magazzino : System.Web.UI.Page
                 }
                 if (somma > 0)
                 {
-                    var daImportare = appoggio.Rows[j];
-                    dtListe.ImportRow(daImportare);
+                    dtListe.ImportRow(appoggio.Rows[j]);
                 }
             }
         }

@@ -40,7 +40,7 @@ namespace Dipendenti_viewer_asp
             DataTable dt_magazzino = (DataTable)Session["negozi_abilitati"];
             foreach (DataRow r in dt_magazzino.Rows)
             {
-                string nome_magazzino = r["nomecentro"] + "" ?? "";
+                string nome_magazzino = r["nomecentro"] + "";
                 DataRow newRow = dt_prod.NewRow();
                 daticentri dt_mag = new daticentri((DataTable)Session["negozi_totali"]);
                 dt_mag.caricaMagazzinoBynome(nome_magazzino);
@@ -52,9 +52,9 @@ namespace Dipendenti_viewer_asp
                 decimal costo = 0;
                 if (dt_temp.Rows.Count > 0)
                 {
-                    qta = Convert.ToInt32(dt_temp.Rows[0]["dispo"] + "" ?? "");
-                    prezzo = Convert.ToDecimal(dt_temp.Rows[0]["prezzo"] + "" ?? "");
-                    costo = Convert.ToDecimal(dt_temp.Rows[0]["costo_ultimo"] + "" ?? "");
+                    qta = Convert.ToInt32(dt_temp.Rows[0]["dispo"] + "");
+                    prezzo = Convert.ToDecimal(dt_temp.Rows[0]["prezzo"] + "");
+                    costo = Convert.ToDecimal(dt_temp.Rows[0]["costo_ultimo"] + "");
 
                 }
                 newRow["PDV"] = dt_mag.magazzino;
